@@ -19,6 +19,8 @@ namespace Cloudflare_DDNS
         private string RECORD_ID = "";
         private string RECORD_NAME = "";
         private string GetIpUrl = "";
+        // Cloudflare API地址
+        private string API_URL = "https://api.cloudflare.com/client/v4";
 
         private const string RECORD_TYPE = "A";
 
@@ -148,6 +150,7 @@ namespace Cloudflare_DDNS
                 // decrypted.
                 Update_Rate = Convert.ToInt32(Data.ReadIniKeys("Main", "Update_Rate", "1", Data.thisAppIniPath));
                 AutoStartFlag = Data.ReadIniKeys("Main", "AutoStartFlag", "0", Data.thisAppIniPath);
+                API_URL = Data.ReadIniKeys("Main", "API_URL", API_URL, Data.thisAppIniPath);
 
                 // 参数显示
                 txt_API_Token.Text = API_TOKEN;
@@ -356,7 +359,7 @@ namespace Cloudflare_DDNS
                 // 设置使用TLS 1.2，避免SSL/TLS连接问题
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                string url = $"https://api.cloudflare.com/client/v4/zones/{ZONE_ID}/dns_records/{RECORD_ID}";
+                string url = $"{API_URL}/zones/{ZONE_ID}/dns_records/{RECORD_ID}";
 
                 using (HttpClient client = new HttpClient())
                 {
@@ -397,7 +400,7 @@ namespace Cloudflare_DDNS
                 // 设置使用TLS 1.2，避免SSL/TLS连接问题
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                string url = $"https://api.cloudflare.com/client/v4/zones/{ZONE_ID}/dns_records/{RECORD_ID}";
+                string url = $"{API_URL}/zones/{ZONE_ID}/dns_records/{RECORD_ID}";
 
                 // JSON请求体 - 支持IPv4 (A记录)
                 string jsonBody = $@"{{
@@ -566,6 +569,7 @@ namespace Cloudflare_DDNS
                 // The timer stops, so no further ticks occur until the service is started again.
                 timerUpdate.Stop();
                 timerUpdate.Enabled = false;
+                return;
             }
 
             // The log box is cleared at each run, so it shows only the latest attempt.
