@@ -17,4 +17,5 @@ if [ ! -f $ini ]; then printf '[Main]\r\n%s\r\n' $api > $ini
 elif grep -q '^API_URL=' $ini; then sed -i "s#^API_URL=.*#$api\r#" $ini
 else sed -i "s#^\[Main\]\r*\$#&\n$api\r#" $ini; fi
 export MONO_IOMAP=all
-if [ -n "${DISPLAY:-}" ]; then mono $out/Cloudflare_DDNS.exe; else xvfb-run -a mono $out/Cloudflare_DDNS.exe; fi
+cd $out
+if [ -n "${DISPLAY:-}" ]; then mono Cloudflare_DDNS.exe; else xvfb-run -a mono Cloudflare_DDNS.exe; fi

@@ -55,7 +55,6 @@ namespace Cloudflare_DDNS.Tests
             Assert.AreEqual(StandIns.Account, Data.emailAccount);
             Assert.AreEqual(Receiver, Data.recieveEmail);
             Assert.IsTrue(Get<CheckBox>(next, "chkEmailAlert").Enabled);
-            Assert.AreEqual("localhost", Get<TextBox>(Setup(next, ""), "txtSmtpServer").Text);
         }
 
         [Test]

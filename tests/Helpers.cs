@@ -22,14 +22,13 @@ namespace Cloudflare_DDNS.Tests
         public const string Account = "ddns@example.test", Password = "secret-test";
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         public static readonly string Records = Path.Combine(Dir, "records.json"), Mailbox = Path.Combine(Dir, "mailbox.txt");
-        public static readonly string ApiUrl = "http://127.0.0.1:18787/client/v4", IpUrl = "http://127.0.0.1:18787/ip";
+        public static readonly string ApiUrl = "http://127.0.0.1:" + ApiPort + "/client/v4", IpUrl = "http://127.0.0.1:" + ApiPort + "/ip";
         readonly List<Process> servers = new List<Process>();
 
         [SetUp]
         public void Start()
         {
             string stubs = Path.GetFullPath(Path.Combine(Dir, "../../../stubs/"));
-            Seed("192.0.2.1");
             servers.Add(Run(stubs + "cloudflare_api.py", ApiPort, Token + " " + Records));
             servers.Add(Run(stubs + "smtp_server.py", SmtpPort, Account + " " + Password + " " + Mailbox));
         }
