@@ -845,8 +845,8 @@ namespace Cloudflare_DDNS
             if (string.IsNullOrEmpty(Data.smtpServer) || string.IsNullOrEmpty(Data.emailAccount) || string.IsNullOrEmpty(Data.emailPassword) || string.IsNullOrEmpty(Data.recieveEmail))
             {
                 Data.emailAlertFlag = 0;
-                // Unchecking raises this handler again while the email fields are still empty, so
-                // the message and setup dialog can appear a second time.
+                // 取消勾选时会再次触发本事件，此时不再提示
+                if (!chkEmailAlert.Checked) return;
                 chkEmailAlert.Checked = false;
                 MessageBox.Show("Email参数未设置，本项目禁止勾选！\r\n\r\n请先配置Email参数。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 FormEmailSetup FormEmailSetup_Form = new FormEmailSetup(this);

@@ -94,8 +94,7 @@ namespace Cloudflare_DDNS.Tests
             alert.Checked = true;
 
             var texts = Answer(DialogResult.OK, () => Call(setup, "btnClear_Click"));
-            Assert.AreEqual("您确定要清除Email配置参数吗？", texts.First());
-            Assert.AreEqual("参数清除成功！", texts.Last());
+            Assert.AreEqual(new[] { "您确定要清除Email配置参数吗？", "参数清除成功！" }, texts);
             Assert.AreEqual(Data.encodeInfo("smtp.qq.com", "JalneVik"), Ini("Email", "SmtpServer"));
             Assert.AreEqual("587", Ini("Email", "SmtpPort"));
             Assert.AreEqual("", Ini("Email", "EmailAccount"));
@@ -115,8 +114,9 @@ namespace Cloudflare_DDNS.Tests
             FormMain form = FirstStart();
             CheckBox alert = Get<CheckBox>(form, "chkEmailAlert");
             var texts = Answer(DialogResult.OK, () => alert.Checked = true);
+            Assert.AreEqual(2, texts.Count, "one message and one setup dialog");
             Assert.AreEqual("Email参数未设置，本项目禁止勾选！\r\n\r\n请先配置Email参数。", texts[0]);
-            Assert.IsTrue(texts.Any(t => t.StartsWith("Email 参数配置|")), "the setup dialog opens");
+            StringAssert.StartsWith("Email 参数配置|", texts[1]);
             Assert.IsFalse(alert.Checked);
             Assert.AreEqual("0", Ini("Email", "EmailAlertFlag"));
 
