@@ -8,6 +8,7 @@ using System.Net.Mail;
 using System.Net;
 using Microsoft.Win32;
 using System;
+using System.Linq;
 
 namespace Cloudflare_DDNS
 {
@@ -17,7 +18,7 @@ namespace Cloudflare_DDNS
         #region Properties
         public static string AppVersion = "";
         public static string thisAppIniPath = "";
-        public static string exePath = Directory.GetCurrentDirectory();
+        public static string exePath = Application.StartupPath;
         public static string smtpServer = "smtp.qq.com";
         public static string smtpPort = "587";
         public static string emailAccount = "";
@@ -211,8 +212,8 @@ namespace Cloudflare_DDNS
             byte[] inputByteArray = Encoding.Default.GetBytes(pToEncrypt);
             //建立加密对象的密钥和偏移量       
 
-            des.Key = Encoding.Default.GetBytes(sKey);
-            des.IV = Encoding.Default.GetBytes(sKey);
+            des.Key = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
+            des.IV = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
             //Write  the  byte  array  into  the  crypto  stream 
             //(It  will  end  up  in  the  memory  stream） 
             MemoryStream ms = new MemoryStream();
@@ -253,8 +254,8 @@ namespace Cloudflare_DDNS
                     int i = (Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16));
                     inputByteArray[x] = (byte)i;
                 }
-                des.Key = Encoding.Default.GetBytes(sKey);
-                des.IV = Encoding.Default.GetBytes(sKey);
+                des.Key = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
+                des.IV = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
                 MemoryStream ms = new MemoryStream();
                 CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(), CryptoStreamMode.Write);
                 cs.Write(inputByteArray, 0, inputByteArray.Length);
@@ -301,7 +302,7 @@ namespace Cloudflare_DDNS
             bool sReturn = false;
             if (value + "CS" != "CS")
             {
-                sReturn = Regex.IsMatch(value, @"^[+-]?\d*[.]?\d*$");
+                sReturn = Regex.IsMatch(value, @"^[+-]?(\d+[.]?\d*|[.]\d+)$");
             }
             return sReturn;
         }
@@ -315,7 +316,7 @@ namespace Cloudflare_DDNS
         {
             int IP_PotCount = 0;
 
-            Regex ip_regex = new Regex(@"((?:(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d)))\.){3}(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d))))");
+            Regex ip_regex = new Regex(@"^((?:(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d)))\.){3}(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d))))$");
 
             if (ip_regex.IsMatch(ip))//首先判断整个正则表达式
             {

@@ -195,9 +195,15 @@ namespace Cloudflare_DDNS
             Data.recieveEmail = TxtRecieveEmail;
             FrmWindow.changeChkEmailAlert(2, 1);
 
-            Data.sendEmailAlert("test.ddns.example", "127.0.0.1", "本邮件为测试用途。", 1);
+            string tmpMsg = Data.sendEmailAlert("test.ddns.example", "127.0.0.1", "本邮件为测试用途。", 1);
+            // 发送失败时显示失败原因
+            if (!tmpMsg.Contains("邮件发送成功"))
+            {
+                MessageBox.Show(tmpMsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
-            // This message appears whenever sendEmailAlert returns; it does not confirm delivery.
+            // This message appears only after the SMTP server took the mail.
             MessageBox.Show("测试Email配置参数邮件已发送，请前往邮箱(" + Data.recieveEmail + ")查找新邮件。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 

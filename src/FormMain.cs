@@ -344,7 +344,7 @@ namespace Cloudflare_DDNS
 
             foreach (string part in parts)
             {
-                if (!int.TryParse(part, out int num)) return false;
+                if (!int.TryParse(part, System.Globalization.NumberStyles.None, null, out int num)) return false;
                 if (num < 0 || num > 255) return false;
             }
 
@@ -515,6 +515,8 @@ namespace Cloudflare_DDNS
                 timerUpdate.Enabled = true;
                 timerUpdate.Start();
                 UpdateDDNS();
+                // 参数为空时服务未启动
+                if (btnStart.Text == "启动服务") return;
                 LogMessage("开始DDNS解析服务。");
                 Data.saveActionLog("开始DDNS解析服务。");
             }
@@ -566,9 +568,11 @@ namespace Cloudflare_DDNS
             if (string.IsNullOrEmpty(API_TOKEN) || string.IsNullOrEmpty(ZONE_ID) || string.IsNullOrEmpty(RECORD_ID) || string.IsNullOrEmpty(RECORD_NAME))
             {
                 MessageBox.Show("请填写所有参数！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                // The timer stops, so no further ticks occur until the service is started again.
+                // The timer stops and the button shows "启动服务" again, so no further ticks occur
+                // until the service is started again.
                 timerUpdate.Stop();
                 timerUpdate.Enabled = false;
+                btnStart.Text = "启动服务";
                 return;
             }
 
@@ -672,7 +676,19 @@ namespace Cloudflare_DDNS
         private void checkBox_auto_start_CheckedChanged(object sender, EventArgs e)
         {
             RegistryKey start = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            RegistryKey software = start.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);    //开机启动项
+            RegistryKey software = null;
+            try
+            {
+                software = start.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);    //开机启动项
+            }
+            catch (Exception) { }
+            // 无权限写入开机启动项时提示
+            if (software == null)
+            {
+                start.Close();
+                MessageBox.Show("开机启动项设置失败，请以管理员身份运行本程序！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             string name = Application.ExecutablePath;
             if (checkBox_auto_start.Checked == true)

@@ -79,7 +79,9 @@ namespace Cloudflare_DDNS.Tests
             StringAssert.Contains("To: " + Receiver + "\n", Mails()[0]);
             StringAssert.Contains("Subject: 【测试】域名(test.ddns.example)绑定IP地址变更通知", Mails()[0]);
 
-            Answer(DialogResult.OK, () => Call(Setup(form, StandIns.Account, "wrong"), "btnTestSmtp_Click"));
+            texts = Answer(DialogResult.OK, () => Call(Setup(form, StandIns.Account, "wrong"), "btnTestSmtp_Click"));
+            Assert.AreEqual(2, texts.Count);
+            StringAssert.StartsWith("❌ 【测试】邮件发送失败！", texts[1]);
             StringAssert.Contains("邮件发送失败", File.ReadAllText(LogPath));
             Assert.AreEqual(1, Mails().Length);
         }

@@ -42,6 +42,7 @@ namespace Cloudflare_DDNS.Tests
             Assert.AreEqual(Data.encodeInfo("home.example.test", "JalneVik"), Ini("Main", "RECORD_NAME"));
             Assert.AreEqual(Data.encodeInfo("https://ip.example.test", "JalneVik"), Ini("Main", "GetIpUrl"));
             Assert.AreEqual("5", Ini("Main", "Update_Rate"));
+            Assert.AreEqual("tok", Data.decodeInfo(Data.encodeInfo("tok", "密钥"), "密钥"), "a key of non-ASCII characters");
 
             FormMain next = Open();
             Assert.AreEqual("tok", Get<TextBox>(next, "txt_API_Token").Text);
@@ -83,11 +84,24 @@ namespace Cloudflare_DDNS.Tests
             Assert.IsTrue(box.Checked);
             box.Checked = false;
             Assert.IsNull(RunKey().GetValue(Key));
+
+            // A Run key that can't be opened for writing, as without administrator rights: an error, no crash.
+            Registry.LocalMachine.DeleteSubKeyTree(RunPath);
+            try
+            {
+                Assert.AreEqual(new[] { "开机启动项设置失败，请以管理员身份运行本程序！" }, Answer(DialogResult.OK, () => box.Checked = true));
+            }
+            finally
+            {
+                Registry.LocalMachine.CreateSubKey(RunPath).Close();
+            }
         }
+
+        const string RunPath = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
 
         static RegistryKey RunKey()
         {
-            return Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            return Registry.LocalMachine.OpenSubKey(RunPath);
         }
 
         [Test]

@@ -62,6 +62,12 @@ namespace Cloudflare_DDNS.Tests
             Due(form);
             Assert.AreEqual(new[] { "请填写所有参数！" }, Answer(DialogResult.OK, () => Call(form, "timerUpdate_Tick")));
             Assert.IsFalse(Get<Timer>(form, "timerUpdate").Enabled);
+            Assert.AreEqual("启动服务", Get<Button>(form, "btnStart").Text);
+            // Starting again with the field still empty warns, and neither runs nor logs a start.
+            string log = Get<TextBox>(form, "txtLog").Text;
+            Assert.AreEqual(new[] { "请填写所有参数！" }, Answer(DialogResult.OK, () => Get<Button>(form, "btnStart").PerformClick()));
+            Assert.AreEqual("启动服务", Get<Button>(form, "btnStart").Text);
+            Assert.AreEqual(log, Get<TextBox>(form, "txtLog").Text);
             DateTime end = DateTime.Now.AddSeconds(2);
             while (DateTime.Now < end) Application.DoEvents();
             Assert.AreEqual("192.0.2.1", StandIns.Record()["content"]);
@@ -69,8 +75,7 @@ namespace Cloudflare_DDNS.Tests
 
             Fill(form, StandIns.Token, StandIns.Zone, StandIns.RecordId, StandIns.Domain, "http://127.0.0.1:1/ip");
             Answer(DialogResult.OK, () => Call(form, "btnSave_Click"));
-            Due(form);
-            Call(form, "timerUpdate_Tick");
+            Get<Button>(form, "btnStart").PerformClick();
             WaitForLog(form, "发生错误: 获取公网IP失败");
         }
 
