@@ -251,8 +251,7 @@ namespace Cloudflare_DDNS
                 byte[] inputByteArray = new byte[pToDecrypt.Length / 2];
                 for (int x = 0; x < pToDecrypt.Length / 2; x++)
                 {
-                    int i = (Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16));
-                    inputByteArray[x] = (byte)i;
+                    inputByteArray[x] = (byte)Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16);
                 }
                 des.Key = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
                 des.IV = Encoding.Default.GetBytes(sKey).Take(8).ToArray();
@@ -356,7 +355,7 @@ namespace Cloudflare_DDNS
         {
             if (tmpValue.IndexOf("\0") > -1)
             {
-                string[] arrTmp = tmpValue.Split((char)'\0');
+                string[] arrTmp = tmpValue.Split('\0');
                 tmpValue = arrTmp[0];
             }
             return tmpValue;

@@ -95,7 +95,7 @@ namespace Cloudflare_DDNS
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show("当前目录写入本程序配置文件失败，请先开放本目录写入权限。错误原因：\r\n" + e.Message.ToString(), "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("当前目录写入本程序配置文件失败，请先开放本目录写入权限。错误原因：\r\n" + e.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     notifyIcon.Visible = false;
                     // This ends the process at once. FormMain_FormClosing cancels every close, so
                     // an ordinary Close would only hide the window.
