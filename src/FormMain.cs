@@ -39,20 +39,20 @@ namespace Cloudflare_DDNS
             InitializeComponent();
 
             //注册表操作--------------------------
-            RegistryKey ScreenRegedit = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            string[] var_screen;
+            RegistryKey localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+            string[] valueNames;
             try
             {
 
                 // The Run key is opened for writing under HKLM. Any failure, such as missing
                 // rights, is swallowed here and leaves the box unticked.
-                RegistryKey ScreenRegeditKey2 = ScreenRegedit.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);     //开机启动项
-                if (ScreenRegeditKey2 != null)
+                RegistryKey runKey = localMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);     //开机启动项
+                if (runKey != null)
                 {
-                    var_screen = ScreenRegeditKey2.GetValueNames();
-                    foreach (string key_names in var_screen)
+                    valueNames = runKey.GetValueNames();
+                    foreach (string keyName in valueNames)
                     {
-                        if (key_names == "Cloudflare DDNS")
+                        if (keyName == "Cloudflare DDNS")
                         {
                             // Setting Checked raises checkBox_auto_start_CheckedChanged, which
                             // rewrites the Run entry with the current executable path.
@@ -61,13 +61,13 @@ namespace Cloudflare_DDNS
                         }
 
                     }
-                    ScreenRegeditKey2.Close();
+                    runKey.Close();
                 }
 
             }
             catch (Exception)
             { }
-            ScreenRegedit.Close();
+            localMachine.Close();
             //注册表操作--end--------------------
 
             // 软件显示版本
@@ -675,33 +675,33 @@ namespace Cloudflare_DDNS
         //窗体开机启动设置
         private void checkBox_auto_start_CheckedChanged(object sender, EventArgs e)
         {
-            RegistryKey start = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            RegistryKey software = null;
+            RegistryKey localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+            RegistryKey runKey = null;
             try
             {
-                software = start.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);    //开机启动项
+                runKey = localMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);    //开机启动项
             }
             catch (Exception) { }
             // 无权限写入开机启动项时提示
-            if (software == null)
+            if (runKey == null)
             {
-                start.Close();
+                localMachine.Close();
                 MessageBox.Show("开机启动项设置失败，请以管理员身份运行本程序！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
-            string name = Application.ExecutablePath;
+            string strExePath = Application.ExecutablePath;
             if (checkBox_auto_start.Checked == true)
             {
                 int AutoBootFlag = 0;
                 //查询项名，删除无效的项，没有本程序项时创建
-                foreach (string keyName in software.GetValueNames())
+                foreach (string keyName in runKey.GetValueNames())
                 {
                     // Removes any other Run value that starts this same executable, so only the
                     // "Cloudflare DDNS" entry remains.
-                    if (software.GetValue(keyName).ToString() == name && keyName != "Cloudflare DDNS")
+                    if (runKey.GetValue(keyName).ToString() == strExePath && keyName != "Cloudflare DDNS")
                     {
-                        software.DeleteValue(keyName);
+                        runKey.DeleteValue(keyName);
                     }
                     //子项已存在，设置状态为1
                     if (keyName == "Cloudflare DDNS")
@@ -710,28 +710,28 @@ namespace Cloudflare_DDNS
 
                 //没有子项，新建一个
                 if (AutoBootFlag == 0)
-                    software.CreateSubKey("Cloudflare DDNS");
+                    runKey.CreateSubKey("Cloudflare DDNS");
                 //设置键值
-                software.SetValue("Cloudflare DDNS", name);
+                runKey.SetValue("Cloudflare DDNS", strExePath);
             }
             else//删除开机启动项
             {
                 //判断是否有重复值，有就删除，没有就跳过
-                foreach (string keyName in software.GetValueNames())
+                foreach (string keyName in runKey.GetValueNames())
                 {
-                    if (software.GetValue(keyName).ToString() == name && keyName != "Cloudflare DDNS")
+                    if (runKey.GetValue(keyName).ToString() == strExePath && keyName != "Cloudflare DDNS")
                     {
-                        software.DeleteValue(keyName);
+                        runKey.DeleteValue(keyName);
                     }
                     if (keyName == "Cloudflare DDNS")
                     {
                         //删除子项
-                        software.DeleteValue("Cloudflare DDNS");
+                        runKey.DeleteValue("Cloudflare DDNS");
                     }
                 }
             }
-            software.Close();
-            start.Close();
+            runKey.Close();
+            localMachine.Close();
         }
 
         // 本程序启动目录
