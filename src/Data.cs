@@ -313,7 +313,7 @@ namespace Cloudflare_DDNS
         /// <returns></returns>
         public static bool IsValidIP(string ip)
         {
-            int IP_PotCount = 0;
+            int IP_ValidFlag = 0;
 
             Regex ip_regex = new Regex(@"^((?:(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d)))\.){3}(?:25[0-5]|2[0-4]\d|((1\d{2})|([1-9]?\d))))$");
 
@@ -327,17 +327,17 @@ namespace Cloudflare_DDNS
                     {
                         if (int.Parse(ip_Array[0]) < 256 && int.Parse(ip_Array[1]) < 256 & int.Parse(ip_Array[2]) < 256 & int.Parse(ip_Array[3]) < 256)
                         {
-                            IP_PotCount = 1;
+                            IP_ValidFlag = 1;
                         }
                     }
                     catch
                     {
-                        IP_PotCount = 0;
+                        IP_ValidFlag = 0;
                     }
                 }
             }
 
-            if (IP_PotCount == 1)
+            if (IP_ValidFlag == 1)
             {
                 return true;
             }

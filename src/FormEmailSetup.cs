@@ -23,11 +23,11 @@ namespace Cloudflare_DDNS
         public FormMain FrmWindow { get; set; }
 
         //构造函数
-        public FormEmailSetup(FormMain NewWindow)
+        public FormEmailSetup(FormMain MainWindow)
         {
             // Kept before InitializeComponent so the handlers can always call back into the main
             // window through FrmWindow.
-            FrmWindow = NewWindow;
+            FrmWindow = MainWindow;
             InitializeComponent();
 
             // An empty server falls back to smtp.qq.com and is written back into Data, so the

@@ -641,8 +641,8 @@ namespace Cloudflare_DDNS
         // 点击关于
         private void Menu_About_Click(object sender, EventArgs e)
         {
-            AboutBox new_msg = new AboutBox();
-            new_msg.ShowDialog();
+            AboutBox AboutBox_Form = new AboutBox();
+            AboutBox_Form.ShowDialog();
         }
 
         // 点击程序退出
