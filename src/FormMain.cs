@@ -377,9 +377,7 @@ namespace Cloudflare_DDNS
                     // A missing "result" or "content" key throws here. The catch below then logs
                     // the error and returns null.
                     var result = jsonObj["result"] as System.Collections.Generic.Dictionary<string, object>;
-                    string content = result["content"] as string;
-
-                    return content;
+                    return result["content"] as string;
                 }
             }
             catch (Exception ex)
